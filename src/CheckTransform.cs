@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CheckTransform : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        // Shows the Player-tagged object's height, looking it up every frame.
+        Text y = gameObject.GetComponent<Text>();
+        Vector3 d1 = GameObject.FindGameObjectWithTag("Player").transform.position;
+        y.text = d1.y.ToString();
+	}
+}
