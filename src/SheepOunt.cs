@@ -48,12 +48,12 @@ public class SheepOunt : MonoBehaviour
         if (timer.isActiveAndEnabled && timer.timer < 0)
         {
             sheepCountDisplay.GetComponent<SheepCountDisplay>().totalSheeps--;
-            Sheeps[nextSheep].GetComponent<SheepAI>().RunOutSide();
+            Sheeps[nextSheep].GetComponent<SheepAInew>().RunOutSide();
             nextSheep++;
 
             if (nextSheep < Sheeps.Length)
             {
-                Sheeps[nextSheep].GetComponent<SheepAI>().startWalk = false;
+                Sheeps[nextSheep].GetComponent<SheepAInew>().startWalk = false;
             }
             textDisplay.SetActive(false);
         }
@@ -70,7 +70,7 @@ public class SheepOunt : MonoBehaviour
     /// </summary>
     public void ChangeCourse()
     {
-        Sheeps[nextSheep].GetComponent<SheepAI>().startWalk = false;
+        Sheeps[nextSheep].GetComponent<SheepAInew>().startWalk = false;
 
         if (OneTimeSheepCall)
         {
@@ -85,8 +85,8 @@ public class SheepOunt : MonoBehaviour
     /// </summary>
     void Wait()
     {
-        sheepTouch.GetComponent<SheepAI>().oneTime2 = true;
-        sheepTouch.GetComponent<SheepAI>().moveInside = false;
+        sheepTouch.GetComponent<SheepAInew>().oneTime2 = true;
+        sheepTouch.GetComponent<SheepAInew>().moveInside = false;
     }
 
     /// <summary>
@@ -150,7 +150,7 @@ public class SheepOunt : MonoBehaviour
                     oneTime = false;
                 }
                 // Clearing dropSheep stops CheckDistance from scheduling itself again.
-                other.gameObject.GetComponent<SheepAI>().dropSheep = false;
+                other.gameObject.GetComponent<SheepAInew>().dropSheep = false;
                 textDisplay.SetActive(false);
             }
         }
