@@ -18,6 +18,7 @@ public abstract class SceneTest : IDisposable
     {
         Host.Reset();
         Console.SetOut(log);
+        GameManager.GameOver = GameManager.LevelCleared = GameManager.GamePaused = false;
     }
 
     public void Dispose() { Console.SetOut(console); }
