@@ -119,18 +119,17 @@ namespace StandIn
         static void Remove(Object target)
         {
             target.destroyed = true;
-            Component component = target as Component;
-            if (component != null) component.gameObject.components.Remove(component);
-            GameObject gameObject = target as GameObject;
-            if (gameObject == null) return;
+            if (target is Component component) component.gameObject.components.Remove(component);
+            if (!(target is GameObject gameObject)) return;
             objects.Remove(gameObject);
             foreach (Component c in gameObject.components) c.destroyed = true;
             foreach (Transform child in gameObject.transform.children.ToList()) Remove(child.gameObject);
         }
 
-        static List<Behaviour> Running(bool started)
+        static IEnumerable<Behaviour> Running(bool started)
         {
-            return Live().SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.enabled && !b.destroyed && b.started == started).ToList();
+            foreach (Behaviour b in Live().SelectMany(g => g.components).OfType<Behaviour>().Where(b => b.started == started).ToList())
+                if (b.isActiveAndEnabled) yield return b;
         }
 
         internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }

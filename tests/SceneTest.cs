@@ -19,6 +19,7 @@ public abstract class SceneTest : IDisposable
         Host.Reset();
         Console.SetOut(log);
         GameManager.GameOver = GameManager.LevelCleared = GameManager.GamePaused = false;
+        HorseController.stoppingPlayer = false;
     }
 
     public void Dispose() { Console.SetOut(console); }
@@ -33,6 +34,13 @@ public abstract class SceneTest : IDisposable
     protected static T Add<T>(string name, string tag = "Untagged") where T : Component
     {
         return Make(name, tag).AddComponent<T>();
+    }
+
+    protected static Transform Point(float x, float z)
+    {
+        Transform point = Make("Point").transform;
+        point.position = new Vector3(x, 0, z);
+        return point;
     }
 
     /// <summary>The GameManager of a level, with its four menus, the level canvas and its gamplaymanager.</summary>
