@@ -208,3 +208,148 @@ public class SheepDogTests : SceneTest
         Assert.Equal(camera.points[1].transform.position, camera.transform.position);
     }
 }
+
+public class ShearingTests : SceneTest
+{
+    static FinishPoint Finish()
+    {
+        FinishPoint finish = Add<MeshRenderer>("CheckPoint", "CheckPoint").gameObject.AddComponent<FinishPoint>();
+        finish.truckButtons = Add<CanvasGroup>("TruckButtons").gameObject;
+        finish.woolCamera = Make("WoolCamera");
+        Make("MainCamera", "MainCamera");
+        finish.woolPackage = Make("WoolPackage");
+        finish.sheeps = Make("Sheeps");
+        finish.dogReady = Make("DogReady");
+        finish.player = Make("Player");
+        finish.playerCut = Make("PlayerCut");
+        finish.playerCutCamera = Make("PlayerCutCamera");
+        finish.rccCanvas = Add<CanvasGroup>("RCCCanvas").gameObject;
+        finish.pac1 = Make("Pac1");
+        finish.pac2 = Make("Pac2");
+        finish.pac3 = Make("Pac3");
+        finish.pac4 = Make("Pac4");
+        finish.timerObject = Make("Timer");
+        finish.miniMap = Make("MiniMap");
+        finish.miniMapItem = Add<bl_MiniMapItem>("MiniMapItem").gameObject;
+        return finish;
+    }
+
+    [Fact]
+    public void TheLastSheepOpensTheShearingViewAndRestartAgainShowsTheResult()
+    {
+        FinishPoint finish = Finish();
+        Host.Frame();
+        Assert.False(finish.woolCamera.activeSelf || finish.miniMapItem.GetComponent<bl_MiniMapItem>().visible);
+        finish.gameObject.SendMessage("OnTriggerEnter", Add<Collider>("LostSheep", "LastSheep"));
+        Assert.False(finish.GetComponent<MeshRenderer>().enabled);
+        Assert.False(finish.timerObject.activeSelf || finish.mainCamera.activeSelf || finish.sheeps.activeSelf);
+        Assert.Equal(0, finish.truckButtons.GetComponent<CanvasGroup>().alpha);
+        Assert.True(finish.woolCamera.activeSelf);
+
+        finish.rccCanvas.GetComponent<CanvasGroup>().alpha = 0;
+        PlayerPrefs.SetInt("Credits", 10);
+        finish.RestartAgain();
+        Assert.Equal(15, PlayerPrefs.GetInt("Credits"));
+        Assert.Equal(1, finish.rccCanvas.GetComponent<CanvasGroup>().alpha);
+        Assert.True(finish.pac1.activeSelf && finish.pac4.activeSelf && finish.playerCut.activeSelf && FinishPoint.canvasActive);
+        Assert.False(finish.player.activeSelf || finish.woolCamera.activeSelf);
+        Assert.True(finish.miniMap.activeSelf && finish.miniMapItem.GetComponent<bl_MiniMapItem>().visible);
+        GameManager.GamePaused = true;
+        Host.Frame();
+        Assert.False(finish.miniMap.activeSelf);
+    }
+
+    [Fact]
+    public void AFingerHeldOnTheSheepShearsItUntilTheResultOpens()
+    {
+        FinishPoint finish = Finish();
+        CuttingWool wool = Add<CuttingWool>("Wool");
+        wool.bar = Add<Image>("Bar").gameObject;
+        wool.butcher = Add<Animator>("Butcher").gameObject;
+        wool.cam = Add<Camera>("CutCamera");
+        wool.cam.transform.position = new Vector3(0, 0, -10);
+        wool.woolParticles = Make("WoolParticles");
+        wool.emissionPoint = Make("Emission");
+        wool.hand = Make("Hand");
+        Add<Collider>("Sheep", "Sheep");
+        Host.Frame();
+        Host.SetTouches(new Touch { position = new Vector2(10, 10), phase = TouchPhase.Stationary, fingerId = 3 });
+        Host.Frames(10);
+        Assert.False(wool.butcher.GetComponent<Animator>().GetBool("StartCutting"));
+
+        Host.SetTouches(new Touch { position = new Vector2(400, 240), phase = TouchPhase.Stationary, fingerId = 3 });
+        Host.Frames(250);
+        Assert.True(wool.bar.GetComponent<Image>().fillAmount > 0.5f);
+        Assert.True(wool.butcher.GetComponent<Animator>().GetBool("StartCutting"));
+        Assert.True(wool.hand == null);
+        Host.SetTouches(new Touch { position = new Vector2(400, 240), phase = TouchPhase.Ended, fingerId = 3 });
+        Host.Frames(2);
+        Host.SetTouches();
+        float cut = wool.bar.GetComponent<Image>().fillAmount;
+        Host.Frames(10);
+        Assert.Equal(cut, wool.bar.GetComponent<Image>().fillAmount);
+        Assert.False(wool.butcher.GetComponent<Animator>().GetBool("StartCutting"));
+        Assert.False(finish.pac1.activeSelf);
+
+        wool.CutWool();
+        Host.Frames(600);
+        Assert.True(wool.bar.GetComponent<Image>().fillAmount > 0.95f);
+        Assert.True(finish.pac1.activeSelf);
+    }
+
+    [Fact]
+    public void TheHandAndTheAnimalsStepThroughTheirStagesEveryTenSeconds()
+    {
+        Animator hand = Add<Animator>("Hand");
+        hand.gameObject.AddComponent<DestroyHand>();
+        Animator animal = Add<Animator>("Animal");
+        animal.gameObject.AddComponent<anim_ai>();
+        Host.Frames(21, 0.5f);
+        Assert.True(hand.GetBool("1") && animal.GetBool("1"));
+        Assert.False(hand.GetBool("2") || animal.GetBool("2"));
+        Host.Frames(21, 0.5f);
+        Assert.True(hand.GetBool("2") && animal.GetBool("2"));
+        Assert.False(hand.GetBool("3") || animal.GetBool("3"));
+        Host.Frames(21, 0.5f);
+        Assert.True(hand.GetBool("3") && animal.GetBool("3"));
+    }
+
+    [Fact]
+    public void TheCarHittingASheepStopsItsAIAndPlaysDeath()
+    {
+        death hit = Add<Animation>("SheepBody").gameObject.AddComponent<death>();
+        hit.needObject = Add<SheepAInew>("Sheep").gameObject;
+        hit.gameObject.SendMessage("OnTriggerEnter", Add<Collider>("Dog", "Player"));
+        Assert.True(hit.needObject.GetComponent<SheepAInew>().enabled);
+        hit.gameObject.SendMessage("OnTriggerEnter", Add<Collider>("Car", "Car Collider"));
+        Assert.False(hit.needObject.GetComponent<SheepAInew>().enabled);
+        Assert.True(hit.GetComponent<Animation>().IsPlaying("death"));
+    }
+
+    [Fact]
+    public void TheHorseIsControlledAndStopsOnTerrain()
+    {
+        changePlayer change = Add<changePlayer>("Change");
+        HorseController horse = Add<HorseController>("Horse");
+        horse.enabled = false;
+        horse.gameObject.AddComponent<CheckTrigger>();
+        change.player = horse.gameObject;
+        change.car = Add<RCCCarControllerV2>("Car").gameObject;
+        Host.Frame();
+        Assert.True(horse.enabled);
+        Assert.False(change.car.GetComponent<RCCCarControllerV2>().enabled);
+        Host.SetAxis("Vertical", 1);
+        Host.Frames(50);
+        Assert.True(horse.transform.position.z > 4);
+        Host.SetAxis("Horizontal", 1);
+        Host.Frames(10);
+        Assert.True(horse.transform.eulerAngles.y > 10);
+        horse.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Add<Collider>("Ground", "Terrain") });
+        Vector3 stopped = horse.transform.position;
+        Host.Frames(10);
+        Assert.Equal(stopped, horse.transform.position);
+        horse.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Add<Collider>("Fence") });
+        Host.Frames(10);
+        Assert.NotEqual(stopped, horse.transform.position);
+    }
+}
