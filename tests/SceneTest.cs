@@ -36,6 +36,11 @@ public abstract class SceneTest : IDisposable
         return Make(name, tag).AddComponent<T>();
     }
 
+    protected static void Near(Vector3 expected, Vector3 actual)
+    {
+        Assert.True(Vector3.Distance(expected, actual) < 0.01f, expected + " is not " + actual);
+    }
+
     protected static Transform Point(float x, float z)
     {
         Transform point = Make("Point").transform;
