@@ -75,6 +75,7 @@ namespace StandIn
         {
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
+            List<Coroutine> waiting = coroutines.ToList();
             foreach (Behaviour b in Running(false)) { b.started = true; Call(b, "Start", null); }
             foreach (Behaviour b in Running(true)) Call(b, "Update", null);
             foreach (Invocation due in invocations.Where(i => i.due <= Time.time).ToList())
@@ -83,7 +84,7 @@ namespace StandIn
                 if (!due.target.destroyed) Call(due.target, due.method, null);
             }
             invocations.RemoveAll(i => i.target.destroyed);
-            foreach (Coroutine c in coroutines.ToList())
+            foreach (Coroutine c in waiting)
             {
                 if (c.owner.destroyed || !(c.routine.Current is WWW www) || www.isDone) Resume(c);
             }

@@ -264,6 +264,7 @@ public class ShearingTests : SceneTest
     {
         FinishPoint finish = Finish();
         CuttingWool wool = Add<CuttingWool>("Wool");
+        wool.transform.parent = finish.woolCamera.transform;
         wool.bar = Add<Image>("Bar").gameObject;
         wool.butcher = Add<Animator>("Butcher").gameObject;
         wool.cam = Add<Camera>("CutCamera");
@@ -273,6 +274,7 @@ public class ShearingTests : SceneTest
         wool.hand = Make("Hand");
         Add<Collider>("Sheep", "Sheep");
         Host.Frame();
+        finish.gameObject.SendMessage("OnTriggerEnter", Add<Collider>("LostSheep", "LastSheep"));
         Host.SetTouches(new Touch { position = new Vector2(10, 10), phase = TouchPhase.Stationary, fingerId = 3 });
         Host.Frames(10);
         Assert.False(wool.butcher.GetComponent<Animator>().GetBool("StartCutting"));
@@ -295,6 +297,8 @@ public class ShearingTests : SceneTest
         Host.Frames(600);
         Assert.True(wool.bar.GetComponent<Image>().fillAmount > 0.95f);
         Assert.True(finish.pac1.activeSelf);
+        Assert.False(finish.woolCamera.activeSelf);
+        Assert.Equal(5, PlayerPrefs.GetInt("Credits"));
     }
 
     [Fact]
