@@ -34,7 +34,7 @@ public class SheepDogTests : SceneTest
     }
 
     [Fact]
-    public void SheepFleesToItsDotAndCanBeCaughtOnlyWhileResting()
+    public void SheepFleesToItsDotsAndCanBeCaughtOnlyWhileResting()
     {
         SheepAInew sheep = Sheep(Make("Dog"), 0, Point(0, 6), Point(0, -6));
         sheep.player.transform.position = new Vector3(6, 0, 0);
@@ -44,21 +44,12 @@ public class SheepDogTests : SceneTest
         Assert.False(sheep.isDestroyed);
         Host.Frames(50);
         Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[0].position) < 1);
+        Host.Frames(300);
+        Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[1].position) < 1);
         Host.Press(KeyCode.H);
         Host.Frame();
         Assert.True(sheep.isDestroyed);
         Assert.True(sheep.gameObject == null);
-    }
-
-    [Fact]
-    public void SheepMovesOnToTheNextDotAfterFiveSeconds()
-    {
-        SheepAInew sheep = Sheep(Make("Dog"), 0, Point(0, 6), Point(0, -6));
-        sheep.player.transform.position = new Vector3(6, 0, 0);
-        Host.Frames(60);
-        Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[0].position) < 1);
-        Host.Frames(300);
-        Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[1].position) < 1);
     }
 
     [Fact]
