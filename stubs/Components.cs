@@ -134,7 +134,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
     }
 
@@ -156,7 +155,7 @@ namespace UnityEngine
             {
                 float entry;
                 if (Enters(origin, dir, box, out entry) && entry <= maxDistance && entry < hitInfo.distance)
-                    hitInfo = new RaycastHit { collider = box, distance = entry, point = origin + dir * entry };
+                    hitInfo = new RaycastHit { collider = box, distance = entry };
             }
             return hitInfo.collider != null;
         }

@@ -71,7 +71,7 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
     }
 
-    public enum RuntimePlatform { LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { LinuxPlayer, Android }
 
     public class AsyncOperation
     {
@@ -100,7 +100,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("Open URL: " + url); }
     }
 
-    public enum AndroidActivityIndicatorStyle { DontShow = -1, Large = 0 }
+    public enum AndroidActivityIndicatorStyle { Large }
 
     public static class Handheld
     {
