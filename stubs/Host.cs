@@ -133,7 +133,7 @@ namespace StandIn
                 if (b.isActiveAndEnabled) yield return b;
         }
 
-        internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && g.activeInHierarchy).ToList(); }
+        internal static IEnumerable<GameObject> Live() { return objects.Where(g => !g.destroyed && g.activeInHierarchy); }
 
         internal static void ScheduleDestroy(Object target, float due) { doomed.Add(new KeyValuePair<Object, float>(target, due)); }
 
