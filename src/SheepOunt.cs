@@ -108,6 +108,7 @@ public class SheepOunt : MonoBehaviour
             Sheeps[nextSheep].GetComponentInChildren<Renderer>().material = sheepOut[1];
             Invoke("Wait", 3f);
             oneTime = true;
+            counter++;
         }
     }
 
@@ -124,8 +125,8 @@ public class SheepOunt : MonoBehaviour
         {
 
             Sheeps[nextSheep].GetComponentInChildren<Renderer>().material = sheepOut[0];
-            // counter is only set to 0 in this class, so nothing is awarded unless it is changed
-            // elsewhere.
+            // counter counts the sheep that have left the pen, so a sheep that was in from the
+            // start is not awarded.
             if (counter != 0)
             {
                 // oneTime is re-armed on each exit, so at most one award is given per exit and

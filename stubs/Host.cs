@@ -152,7 +152,15 @@ namespace StandIn
 
         static void Resume(Coroutine c)
         {
-            if (c.owner.destroyed || !c.routine.MoveNext()) coroutines.Remove(c);
+            try
+            {
+                if (c.owner.destroyed || !c.routine.MoveNext()) coroutines.Remove(c);
+            }
+            catch (Exception e)
+            {
+                coroutines.Remove(c);
+                Debug.Log(e);
+            }
         }
 
         /// <summary>Calls Awake on the components of an active object and its children that have not woken yet.</summary>
@@ -170,7 +178,8 @@ namespace StandIn
             Call(c, "Awake", null);
         }
 
-        /// <summary>Calls a script message by name, private or inherited, with or without its one parameter.</summary>
+        /// <summary>Calls a script message by name, private or inherited, with or without its one parameter;
+        /// an exception it throws is logged, as Unity's console shows it, and the caller goes on.</summary>
         internal static void Call(Component target, string name, object value)
         {
             KeyValuePair<Type, string> key = new KeyValuePair<Type, string>(target.GetType(), name);
@@ -189,7 +198,7 @@ namespace StandIn
             }
             catch (TargetInvocationException e)
             {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                Debug.Log(e.InnerException);
             }
         }
 

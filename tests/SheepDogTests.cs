@@ -78,6 +78,9 @@ public class SheepDogTests : SceneTest
     {
         GameObject dog = Make("Dog");
         dog.transform.position = new Vector3(0, 0, 500);
+        GameObject dogCamera = Make("DogCamera");
+        dogCamera.SetActive(false);
+        dog.AddComponent<SearchCoint>().dogCamera = dogCamera;
         SheepAInew[] sheeps = { Sheep(dog, 0), Sheep(dog, 30), Sheep(dog, 60) };
         SheepCountDisplay display = Add<SheepCountDisplay>("SheepCount");
         display.gameObject.AddComponent<Text>();
@@ -95,14 +98,17 @@ public class SheepDogTests : SceneTest
         pen.timer.MM = Make("MiniMap");
         Host.Frame();
         Assert.False(pen.timerObject.activeSelf);
-        pen.counter = 1;
+        pen.gameObject.SendMessage("OnTriggerEnter", sheeps[0].gameObject.AddComponent<Collider>());
+        Assert.Equal(0, SheepCountDisplay.sheepCount);
 
-        pen.gameObject.SendMessage("OnTriggerExit", sheeps[0].gameObject.AddComponent<Collider>());
+        pen.gameObject.SendMessage("OnTriggerExit", sheeps[0].GetComponent<Collider>());
         Assert.True(pen.timerObject.activeSelf && pen.timer.enabled);
         Assert.Equal(60, pen.timer.timer);
         Assert.Equal("out", sheeps[0].GetComponent<Renderer>().material.name);
         Host.Frames(155);
         Assert.False(sheeps[0].moveInside);
+        Host.Frames(350);
+        Assert.True(cinematic == null && dogCamera.activeSelf);
 
         PlayerPrefs.SetInt("Credits", 5);
         pen.gameObject.SendMessage("OnTriggerEnter", sheeps[0].GetComponent<Collider>());
@@ -113,6 +119,7 @@ public class SheepDogTests : SceneTest
         Assert.False(sheeps[1].startWalk);
         Host.Frames(60);
         Assert.True(pen.textSheep.activeSelf);
+        Assert.Contains("NullReferenceException", Log);
 
         pen.gameObject.SendMessage("OnTriggerExit", sheeps[1].gameObject.AddComponent<Collider>());
         Host.Frame();
