@@ -88,9 +88,9 @@ public class CuttingWool : MonoBehaviour {
             }
           
 
-            if (t.phase == TouchPhase.Ended)
+            if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled)
             {
-                // Only the owning finger's lift ends cutting.
+                // Only the owning finger's lift or cancel ends cutting.
                 if (fingerId == t.fingerId)
                 {
                     fingerId = -1;

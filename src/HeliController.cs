@@ -291,7 +291,7 @@ public class HeliController : MonoBehaviour {
 				oneTime = false;
 			} else {
 				if (oneTime) {
-					transform.Translate (transform.forward * currentSpeed * Time.smoothDeltaTime * 1f);
+					transform.Translate (Vector3.forward * currentSpeed * Time.smoothDeltaTime * 1f);
 				}
 			}
 
@@ -686,7 +686,7 @@ public class HeliController : MonoBehaviour {
 	/// </summary>
 	void OnCollisionEnter (Collision col)
 	{
-		bool playAudio = true;
+		bool playAudio = false;
 		if (col.gameObject.tag != "Landing") {
 			playAudio = false;
 			gameObject.GetComponent<DamageManager> ().ApplyDamage (1000, col.gameObject);

@@ -142,8 +142,8 @@ public class SheepAInew : MonoBehaviour
             {
                 afterAttack = false;
                 // Once the sheep reaches its waypoint, it idles for timeLeft seconds and then
-                // heads for the next one.
-                if (navMesh.remainingDistance < 1)
+                // heads for the next one. While it flees, LateUpdate times the rest at the dot.
+                if (navMesh.remainingDistance < 1 && (!moveInside || distance >= 20))
                 {
                     navMesh.autoBraking = true;
                     this.gameObject.GetComponent<Animation>().Play("idle1");

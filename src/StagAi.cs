@@ -213,8 +213,8 @@ public class StagAi : MonoBehaviour {
     	if(startWalk){
     		afterAttack = false;
     	// Waits timeLeft seconds at each waypoint: 50 s the first time, then 7 s after every
-    	// reset.
-    	if (navMesh.remainingDistance < 1f) {
+    	// reset. While it flees, LateUpdate times the rest at the flee point.
+    	if (navMesh.remainingDistance < 1f && (!moveInside || distance >= 30)) {
 			navMesh.autoBraking = true;
         	gameObject.GetComponent<Animation>().Play("idle2");
         	navMesh.speed = 0f;

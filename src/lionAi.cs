@@ -209,8 +209,9 @@ public class lionAi : MonoBehaviour {
     if(!runSheepbool){
     	if(startWalk){
     		afterAttack = false;
-    	// Waits timeLeft seconds at each waypoint: 50 s at first, 7 s after each reset.
-    	if (navMesh.remainingDistance < 1f) {
+    	// Waits timeLeft seconds at each waypoint: 50 s at first, 7 s after each reset. While
+    	// it flees, LateUpdate times the rest at the flee point.
+    	if (navMesh.remainingDistance < 1f && (!moveInside || distance >= 70)) {
 			navMesh.autoBraking = true;
         	gameObject.GetComponent<Animation>().Play("idle");
         	navMesh.speed = 0f;

@@ -321,8 +321,8 @@ public class sheepAi : MonoBehaviour {
 				//afterAttack refers to if the sheep should move inside the fence
 				afterAttack=false;
 				// First wait at a waypoint is 50 s from the field's initial value, later waits 5
-				// s; timeLeft is shared with the flee countdown.
-				if (navMesh.remainingDistance < 1.0f)
+				// s; while it flees, LateUpdate times the rest at the flee point instead.
+				if (navMesh.remainingDistance < 1.0f && (!moveInside || distance >= 30))
 				{
 
                         navMesh.autoBraking = true;

@@ -193,6 +193,12 @@ namespace UnityEngine
             get { return Host.Live().SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled); }
         }
 
+        /// <summary>The first enabled camera on an active object tagged MainCamera, or null.</summary>
+        public static Camera main
+        {
+            get { return Host.Live().Where(g => g.tag == "MainCamera").SelectMany(g => g.components).OfType<Camera>().FirstOrDefault(c => c.enabled); }
+        }
+
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             float unit = 2 * orthographicSize / Screen.height;

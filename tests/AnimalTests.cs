@@ -105,6 +105,16 @@ public class AnimalTests : SceneTest
     }
 
     [Fact]
+    public void AnAnimalRestingAtItsDotCountsItsRestOnce()
+    {
+        Component[] animals = Animals.Take(4).Select(type => Animal(type, 5.5f)).ToArray();
+        Host.Frame();
+        foreach (Component ai in animals) Set(ai, "timeLeft", 1f);
+        Host.Frames(40);
+        Assert.All(animals, ai => Assert.InRange(Get<float>(ai, "timeLeft"), 0, 0.5f));
+    }
+
+    [Fact]
     public void TheSheepAndTheZebraCanAlsoBeCaughtWithH()
     {
         Animal(typeof(sheepAi), 20);

@@ -148,10 +148,13 @@ public class HeliTests : SceneTest
     {
         heli.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Add<Collider>("Pad", "Landing") });
         Assert.Equal(1000, heli.GetComponent<DamageManager>().HP);
-        Assert.Single(heli.GetComponent<AudioSource>().playedOneShots);
+        Assert.Empty(heli.GetComponent<AudioSource>().playedOneShots);
         heli.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Add<Collider>("Wall", "Barrier") });
         Assert.Equal(0, heli.GetComponent<DamageManager>().HP);
         Assert.True(GameManager.GameOver);
+        HeliController.currentSpeed = 9;
+        heli.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = Add<Collider>("Rock") });
+        Assert.Single(heli.GetComponent<AudioSource>().playedOneShots);
     }
 
     [Fact]

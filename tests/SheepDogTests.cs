@@ -44,7 +44,10 @@ public class SheepDogTests : SceneTest
         Assert.False(sheep.isDestroyed);
         Host.Frames(50);
         Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[0].position) < 1);
-        Host.Frames(300);
+        sheep.timeLeft = 1;
+        Host.Frames(40);
+        Assert.InRange(sheep.timeLeft, 0, 0.5f);
+        Host.Frames(260);
         Assert.True(Vector3.Distance(sheep.transform.position, sheep.dot[1].position) < 1);
         Host.Press(KeyCode.H);
         Host.Frame();
