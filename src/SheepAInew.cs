@@ -56,7 +56,7 @@ public class SheepAInew : MonoBehaviour
         startWalk = true;
         navMesh = GetComponent<UnityEngine.NavMeshAgent>();
         startWalk = true;
-        int ran = Random.Range(5, 10);
+        int randomWalk = Random.Range(5, 10);
         oneTime = true;
         afterAttack = false;
         counter2 = 0;
@@ -107,7 +107,7 @@ public class SheepAInew : MonoBehaviour
     public void RunOutSide()
     {
         
-        int ran = Random.Range(1, 4);
+        int randomOut = Random.Range(1, 4);
         outsidePoints[counterOutsidePoints].transform.position = runSheep.transform.position;
         runSheepbool = true;
         navMesh.speed = 2;

@@ -162,7 +162,7 @@ public class sheepAi : MonoBehaviour {
 		navMesh= GetComponent<NavMeshAgent>();
 		startWalk = true;
 		//Lest the sheep start moving
-		int num= Random.Range(5,10);
+		int randomWalk= Random.Range(5,10);
 		oneTime=true;
 		afterAttack=false;
 		counter2 = 0;
@@ -224,7 +224,7 @@ public class sheepAi : MonoBehaviour {
 	//This method is called when another sheep called and the sheep should run outside the fence
 	public void RunOutSide()
 	{
-		int num= Random.Range(1,4);
+		int randomOut= Random.Range(1,4);
 		// counterOutsidePoints can be 0 to 3 after RandomPoints, so outsidePoints needs at least
 		// four entries.
 		outsidePoints[counterOutsidePoints].transform.position=runSheep.transform.position;
@@ -385,12 +385,12 @@ public class sheepAi : MonoBehaviour {
 		else if(runSheepbool==true)
 		{
             
-           Animation anti= GetComponent<Animation>();
+           Animation animationState= GetComponent<Animation>();
            GetComponent<Animation>().Play("run");
 
 
           // Sets the run clip to double playback speed every frame while fleeing.
-          foreach (AnimationState state in anti)
+          foreach (AnimationState state in animationState)
             {
                 if (state.name == "run")
                 {

@@ -161,7 +161,7 @@ public class zebraAi : MonoBehaviour
         navMesh = GetComponent<NavMeshAgent>();
         startWalk = true;
         //Lest the sheep start moving
-        int num = UnityEngine.Random.Range(5, 10);
+        int randomWalk = UnityEngine.Random.Range(5, 10);
         oneTime = true;
         afterAttack = false;
         counter2 = 0;
@@ -224,7 +224,7 @@ public class zebraAi : MonoBehaviour
     //This method is called when another sheep called and the sheep should run outside the fence
     public void RunOutSide()
     {
-        int num = UnityEngine.Random.Range(1, 4);
+        int randomOut = UnityEngine.Random.Range(1, 4);
         // counterOutsidePoints can be 0 to 3 after RandomPoints, so outsidePoints needs at least
         // four entries.
         outsidePoints[counterOutsidePoints].transform.position = runSheep.transform.position;
@@ -386,12 +386,12 @@ public class zebraAi : MonoBehaviour
         else if (runSheepbool == true)
         {
 
-            Animation anti = GetComponent<Animation>();
+            Animation animationState = GetComponent<Animation>();
             GetComponent<Animation>().Play("galop");
 
 
             // Keeps the galop clip at normal playback speed, unlike the sheep's doubled run clip.
-            foreach (AnimationState state in anti)
+            foreach (AnimationState state in animationState)
             {
                 if (state.name == "galop")
                 {
