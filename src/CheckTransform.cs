@@ -11,8 +11,6 @@ public class CheckTransform : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Shows the Player-tagged object's height, looking it up every frame.
-        Text y = gameObject.GetComponent<Text>();
-        Vector3 d1 = GameObject.FindGameObjectWithTag("Player").transform.position;
-        y.text = d1.y.ToString();
+        gameObject.GetComponent<Text>().text = GameObject.FindGameObjectWithTag("Player").transform.position.y.ToString();
 	}
 }

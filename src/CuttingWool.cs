@@ -49,10 +49,9 @@ public class CuttingWool : MonoBehaviour {
         }
         foreach (Touch t in Input.touches)
         {
-            Vector3 n = (Vector3)t.position;
-            Vector3 n1 = cam.ScreenToWorldPoint(n);
+            Vector3 touchPoint = cam.ScreenToWorldPoint(t.position);
             RaycastHit hit;
-            Physics.Raycast(n1, cam.transform.forward, out hit);
+            Physics.Raycast(touchPoint, cam.transform.forward, out hit);
             // Null when the ray hits nothing; being static, it holds the last processed touch's
             // tag.
             colliderTag = hit.collider != null ? hit.collider.tag : null;

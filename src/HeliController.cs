@@ -374,14 +374,14 @@ public class HeliController : MonoBehaviour {
 		{
 			// Touch y counts up from the bottom but GUI rects count down from the top, so y is
 			// flipped before hit tests.
-			Vector2 b = new Vector2 (touch.position.x, Screen.height - touch.position.y);
+			Vector2 pos = new Vector2 (touch.position.x, Screen.height - touch.position.y);
 			if (touch.phase == TouchPhase.Began) {
-				if (RectForward.Contains (b) && forwardFID == -1) {
+				if (RectForward.Contains (pos) && forwardFID == -1) {
 					forwardFID = touch.fingerId;
 					RectForward = RectForwardP;
 					backFID = -1;
 					RectBack = RectBackN;
-				} else if (RectBack.Contains (b) && backFID == -1 && fly == true) {
+				} else if (RectBack.Contains (pos) && backFID == -1 && fly == true) {
 					backFID = touch.fingerId;
 
 					// Below 62 the descend button does not lower the helicopter, which acts as a
@@ -398,7 +398,7 @@ public class HeliController : MonoBehaviour {
 
 				// Tapping the start rect begins the rotor animation once; start is never reset
 				// here.
-				if (RectStart.Contains (b)) {
+				if (RectStart.Contains (pos)) {
 					if (start == false) {
 						start = true;
 						GetComponent<Animation>().Play();
@@ -406,7 +406,7 @@ public class HeliController : MonoBehaviour {
 				}
 
 			} if (touch.phase == TouchPhase.Stationary) {
-				if (RectForward.Contains (b) && forwardFID == touch.fingerId) {
+				if (RectForward.Contains (pos) && forwardFID == touch.fingerId) {
 					if (currentSpeed > 3f) {
 						goDown = false;
 						bodyRotationX = Mathf.Lerp (bodyRotationX, (speedmax) * 3f, Time.deltaTime * 0.1f);
@@ -420,7 +420,7 @@ public class HeliController : MonoBehaviour {
 					forwardFID = -1;
 					RectForward = RectForwardN;
 				}
-				if (RectBack.Contains (b) && backFID == touch.fingerId) {
+				if (RectBack.Contains (pos) && backFID == touch.fingerId) {
 					if (transform.position.y > 63) {
 						angle = Mathf.Lerp (angle, -20f, Time.deltaTime * 2f);
 					}
@@ -452,7 +452,7 @@ public class HeliController : MonoBehaviour {
 				}
 
 			} if (touch.phase == TouchPhase.Moved) {
-				if (RectForward.Contains (b) && forwardFID == touch.fingerId) {
+				if (RectForward.Contains (pos) && forwardFID == touch.fingerId) {
 
 					if (transform.position.y > 63) {
 						angle = Mathf.Lerp (angle, 20f, Time.deltaTime * 2f);
@@ -471,7 +471,7 @@ public class HeliController : MonoBehaviour {
 					forwardFID = -1;
 					RectForward = RectForwardN;
 				}
-				if (RectBack.Contains (b) && backFID == touch.fingerId) {
+				if (RectBack.Contains (pos) && backFID == touch.fingerId) {
 					if (transform.position.y <= 62) {
 						bodyRotationX = Mathf.Lerp (bodyRotationX, 0f,Time.deltaTime * 0.1f);
 					}
@@ -501,13 +501,13 @@ public class HeliController : MonoBehaviour {
 				}
 
 			} if (touch.phase == TouchPhase.Canceled) {
-				if (RectForward.Contains (b)) {
+				if (RectForward.Contains (pos)) {
 					if (forwardFID == touch.fingerId) {
 						forwardFID = -1;
 						RectForward = RectForwardN;
 					}
 				}
-				if (RectBack.Contains (b)) {
+				if (RectBack.Contains (pos)) {
 					if (backFID == touch.fingerId) {
 						backFID = -1;
 						RectBack = RectBackN;
@@ -516,13 +516,13 @@ public class HeliController : MonoBehaviour {
 
 
 			} if (touch.phase == TouchPhase.Ended) {
-				if (RectForward.Contains (b)) {
+				if (RectForward.Contains (pos)) {
 					if (forwardFID == touch.fingerId) {
 						forwardFID = -1;
 						RectForward = RectForwardN;
 					}
 				}
-				if (RectBack.Contains (b)) {
+				if (RectBack.Contains (pos)) {
 					if (backFID == touch.fingerId) {
 						backFID = -1;
 						RectBack = RectBackN;
