@@ -105,13 +105,11 @@ public class DB : MonoBehaviour {
         // check for errors
         if (www.error == null)
         {
-            string dataString = string.Empty;
-            dataString = www.text;
-            string[] splitDataString = null;
+            string dataString = www.text;
 
             // The reply needs at least five fields, each an integer within AdNetworks, because the
             // logs below index by them.
-            splitDataString = dataString.Split(',');
+            string[] splitDataString = dataString.Split(',');
 
             PlayerPrefs.SetString("onLoad", splitDataString[onLoadPlace]);
             PlayerPrefs.SetString("onPause", splitDataString[onPausePlace]);

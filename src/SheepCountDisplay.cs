@@ -26,7 +26,7 @@ public class SheepCountDisplay : MonoBehaviour
         this.gameObject.GetComponent<Text>().text = "SHEEPS: " + sheepCount.ToString() + "/" + totalSheeps.ToString();
 
         // If no objects are tagged Sheep, the level counts as cleared at once.
-        if (!(totalSheeps == 0))
+        if (totalSheeps != 0)
         {
             if (sheepCount == totalSheeps)
             {

@@ -190,7 +190,7 @@ public class gamplaymanager : MonoBehaviour
 
             PlayerPrefs.SetInt("level", 1);
             // In season 3 only the level resets.
-            if ((PlayerPrefs.GetInt("season") == 1))
+            if (PlayerPrefs.GetInt("season") == 1)
             {
                 PlayerPrefs.SetInt("season2lock", 1);
                 PlayerPrefs.SetInt("season", 2);
